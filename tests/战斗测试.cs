@@ -1,0 +1,222 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class 战斗测试 : 游戏测试
+{
+    private static 战场脚本 战场 { get { return 找<战场脚本>(); } }
+
+    private static 小兵[] 队伍(params string[] 名单)
+    {
+        小兵[] 队伍 = new 小兵[50];
+        for (int i = 0; i < 名单.Length; i++)
+        {
+            队伍[i] = 单位(名单[i]);
+            队伍[i].血量上限 = 100;
+            队伍[i].血量 = 50;
+        }
+        return 队伍;
+    }
+
+    // Every text that flies over the battlefield, and every ice wall, until the time is up.
+    private static HashSet<string> 战场上的字(float 秒)
+    {
+        HashSet<string> 字 = new HashSet<string>();
+        for (float t = 0; t < 秒; t += Time.deltaTime)
+        {
+            EngineLoop.RunFrame();
+            List<Transform> 待找 = new List<Transform> { 战场.战斗队伍容器 };
+            for (int i = 0; i < 待找.Count; i++)
+            {
+                if (待找[i].name == "伤害文字(Clone)" || 待找[i].name == "冰墙(Clone)")
+                    字.Add(文字(待找[i]));
+                for (int j = 0; j < 待找[i].childCount; j++)
+                    待找.Add(待找[i].GetChild(j));
+            }
+        }
+        return 字;
+    }
+
+    [Fact]
+    public void 镜像之战赢了得到金币幸存者升级阵亡者离队()
+    {
+        新游戏();
+        强化队伍();
+        战场.镜像之战();
+        foreach (小兵 xb in 战场.地图敌人.队伍)
+            if (xb != null)
+                xb.战斗力 = 0;
+        wj.队伍[9].血量 = 0;
+        打到结束();
+        Assert.Equal(700 + 10 * 50, wj.金币);
+        Assert.Equal(9, wj.队伍人数);
+        Assert.Null(wj.队伍[9]);
+        Assert.All(wj.队伍[..9], xb => Assert.Equal(2, xb.等级));
+        Assert.Contains("战斗胜利!", 提示());
+        Assert.False(战场.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void 首页巨龙按钮打巨龙赢了巨龙入队队伍满了给一千万()
+    {
+        新游戏();
+        强化队伍();
+        找<提示弹框>().生成一条巨龙领主();
+        点击(找<提示弹框>().首页巨龙按钮);
+        巨龙领主 龙 = 战场.敌人小兵容器[2].Find("队伍兵种(Clone)").GetComponent<巨龙领主>();
+        Assert.Equal(龙.xb.血量上限, 龙.血条.maxValue);
+        Assert.Equal(1, 战场.敌人小兵数量);
+        打到结束();
+        Assert.Equal(11, wj.队伍人数);
+        Assert.Equal(2, wj.队伍[10].兵种类型);
+        Assert.EndsWith("%", wj.队伍[10].名称);
+        Assert.Contains("品质的巨龙加入了你的队伍!", 提示());
+        for (int i = 11; i < 50; i++)
+            wj.队伍[i] = wj.队伍[0];
+        战场.生成巨龙战场();
+        打到结束();
+        Assert.Equal(700 + 10000000, wj.金币);
+        Assert.Equal(50, wj.队伍人数);
+    }
+
+    [Fact]
+    public void 打赢果园得食物打赢兽群得恶魔之心()
+    {
+        新游戏();
+        强化队伍();
+        找<游戏场景>().出征();
+        地图队伍 果园 = new 地图队伍(1);
+        int 食物 = 0;
+        foreach (小兵 xb in 果园.队伍)
+            食物 += xb.奖励粮食 + 5;
+        战场.进入战场(果园);
+        打到结束();
+        Assert.Equal(100 + 食物, wj.食物);
+        地图队伍 兽群 = new 地图队伍(2);
+        int 恶魔之心 = 0;
+        foreach (小兵 xb in 兽群.队伍)
+            恶魔之心 += xb.奖励恶魔之心 + 5;
+        战场.进入战场(兽群);
+        打到结束();
+        Assert.Equal(恶魔之心, wj.恶魔之心);
+    }
+
+    [Fact]
+    public void 倍速循环开关关掉远程和法师就不用箭和魔法()
+    {
+        新游戏();
+        int[] 倍速 = { 2, 4, 8, 1 };
+        foreach (int n in 倍速)
+        {
+            战场.点击倍速();
+            Assert.Equal(n, Time.timeScale);
+            Assert.Equal("倍速×" + n, 战场.倍速文本.text);
+        }
+        wj.队伍 = 队伍("见习弓手", "冰法师", "见习弓手", "见习弓手", "见习弓手");
+        wj.箭矢 = 100;
+        地图队伍 敌人 = new 地图队伍(1);
+        foreach (小兵 xb in 敌人.队伍)
+            xb.血量 = 1000;
+        战场.进入战场(敌人);
+        战场.远程开关.isOn = false;
+        战场.法师开关.isOn = false;
+        Assert.False(wj.远程射击);
+        战场上的字(10);
+        Assert.Equal(100, wj.箭矢);
+        Assert.Equal(120, wj.队伍[1].蓝量);
+        战场.远程开关.isOn = true;
+        战场.法师开关.isOn = true;
+        战场上的字(10);
+        Assert.True(wj.箭矢 < 100);
+        Assert.True(wj.队伍[1].蓝量 < 120);
+    }
+
+    [Fact]
+    public void 玩家的法师和牧师在战斗中施放技能()
+    {
+        新游戏();
+        wj.队伍 = 队伍("见习牧师", "光明牧师", "圣职者", "大主教", "冰霜法师", "暗法师", "死灵法师", "魅魔术士", "炎术师", "民兵", "民兵");
+        wj.队伍[10].血量 = 0;
+        地图队伍 敌人 = new 地图队伍(2);
+        敌人.队伍 = new 小兵[5];
+        for (int i = 0; i < 5; i++)
+        {
+            敌人.队伍[i] = 单位("小恶魔");
+            敌人.队伍[i].血量 = 1000;
+            敌人.队伍[i].战斗力 = -1000;
+        }
+        战场.进入战场(敌人);
+        HashSet<string> 字 = 战场上的字(40);
+        foreach (string 技能 in new[] { "治疗术", "群体治疗", "光盾术", "回春术", "诅咒术", "复活术", "魅惑术", "烈焰风暴" })
+            Assert.Contains(字, s => s.Contains(技能));
+        Assert.Contains("冰墙术", 字);
+        Assert.True(战场.敌人小兵数量 < 5);
+        冰墙 墙 = null;
+        foreach (Transform 位置 in 战场.玩家冰墙容器)
+            墙 ??= 位置.Find("冰墙(Clone)")?.GetComponent<冰墙>();
+        for (int i = 墙.血量; i > 0; i--)
+        {
+            EngineLoop.RunFrame();
+            Assert.True(墙);
+            墙.扣血();
+        }
+        EngineLoop.RunFrame();
+        Assert.False(墙);
+    }
+
+    [Fact]
+    public void 敌人的牧师治疗受伤的自己人法师攻击玩家()
+    {
+        新游戏();
+        wj.队伍 = 队伍("民兵", "民兵", "民兵");
+        foreach (小兵 xb in wj.队伍[..3])
+            xb.战斗力 = -1000;
+        地图队伍 敌人 = new 地图队伍(2);
+        敌人.队伍 = new[] { 单位("恶魔祭司"), 单位("恶魔术士"), 单位("恶魔祭司") };
+        敌人.队伍[0].血量 = 1;
+        战场.进入战场(敌人);
+        HashSet<string> 字 = 战场上的字(30);
+        Assert.Contains(字, s => s.Contains("治疗术"));
+        Assert.Contains(字, s => s.Contains("火球术"));
+    }
+
+    [Fact]
+    public void 全军覆没打开失败弹层花一万救治队员()
+    {
+        新游戏();
+        wj.队伍 = 队伍("民兵");
+        地图队伍 敌人 = new 地图队伍(2);
+        foreach (小兵 xb in 敌人.队伍)
+            xb.战斗力 = 1000;
+        战场.进入战场(敌人);
+        打到结束();
+        提示弹框 提示框 = 找<提示弹框>();
+        Assert.True(提示框.失败弹层.activeSelf);
+        Assert.False(提示框.呼救按钮.interactable);
+        wj.金币 = 10000;
+        提示框.失败弹框();
+        点击(提示框.呼救按钮.gameObject);
+        Assert.Equal(0, wj.金币);
+        Assert.False(提示框.失败弹层.activeSelf);
+        Assert.False(战场.gameObject.activeSelf);
+        Assert.True(有存档);
+    }
+
+    [Fact]
+    public void 失败后删档回到首页或者看广告救回队员()
+    {
+        新游戏();
+        提示弹框 提示框 = 找<提示弹框>();
+        提示框.失败弹框();
+        找<广告>().点击救助大部分队员();
+        Assert.False(提示框.失败弹层.activeSelf);
+        Assert.Contains("您的大部分队员被救了回来!", 提示());
+        Assert.InRange(wj.队伍人数, 7, 10);
+        提示框.失败弹框();
+        提示框.删档();
+        Assert.False(有存档);
+        Assert.False(找<首页>().王都页面.activeSelf);
+        Assert.False(找<首页>().继续游戏按钮.GetComponent<Button>().interactable);
+    }
+}
