@@ -152,10 +152,13 @@ public class 战斗测试 : 游戏测试
             Assert.Contains(字, s => s.Contains(技能));
         Assert.Contains("冰墙术", 字);
         Assert.True(战场.敌人小兵数量 < 5);
-        冰墙 墙 = null;
-        foreach (Transform 位置 in 战场.玩家冰墙容器)
-            墙 ??= 位置.Find("冰墙(Clone)")?.GetComponent<冰墙>();
-        for (int i = 墙.血量; i > 0; i--)
+        foreach (Transform 位置 in 战场.玩家小兵容器)
+            if (位置.Find("队伍兵种(Clone)")?.GetComponent<小兵战斗>().xb.名称 == "冰霜法师")
+                位置.Find("队伍兵种(Clone)").GetComponent<小兵战斗>().释放冰墙(new List<Transform> { 战场.玩家冰墙容器[0] });
+        Transform 墙位 = 战场.玩家冰墙容器[0];
+        冰墙 墙 = 墙位.GetChild(墙位.childCount - 1).GetComponent<冰墙>();
+        Assert.Equal(5, 墙.血量);
+        for (int i = 0; i < 5; i++)
         {
             EngineLoop.RunFrame();
             Assert.True(墙);
@@ -170,11 +173,13 @@ public class 战斗测试 : 游戏测试
     {
         新游戏();
         wj.队伍 = 队伍("民兵", "民兵", "民兵");
-        foreach (小兵 xb in wj.队伍[..3])
-            xb.战斗力 = -1000;
         地图队伍 敌人 = new 地图队伍(2);
         敌人.队伍 = new[] { 单位("恶魔祭司"), 单位("恶魔术士"), 单位("恶魔祭司") };
-        敌人.队伍[0].血量 = 1;
+        foreach (小兵 xb in 敌人.队伍)
+        {
+            xb.血量上限 = 1000;
+            xb.血量 = 500;
+        }
         战场.进入战场(敌人);
         HashSet<string> 字 = 战场上的字(30);
         Assert.Contains(字, s => s.Contains("治疗术"));

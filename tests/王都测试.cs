@@ -43,15 +43,16 @@ public class 王都测试 : 游戏测试
         for (int i = 0; i < 招募.玩家队伍容器.childCount; i++)
             有人 += 招募.玩家队伍容器.GetChild(i).childCount;
         Assert.Equal(10, 有人);
+        wj.金币 = 10000;
         点击(招募.按钮1.gameObject);
-        Assert.Equal(690, wj.金币);
+        Assert.Equal(9990, wj.金币);
         Assert.Equal(5, 招募.招募队伍容器.childCount);
         Assert.Equal(5, 招募.招募队伍容器2.childCount);
         Transform 新兵 = 招募.招募队伍容器.GetChild(0);
         string 名称 = 文字(新兵.Find("兵种名称"));
         int 价格 = int.Parse(文字(新兵.Find("兵种价格")));
         点击(新兵.Find("招募按钮/按钮").gameObject);
-        Assert.Equal(690 - 价格, wj.金币);
+        Assert.Equal(9990 - 价格, wj.金币);
         Assert.Equal(名称, wj.队伍[10].名称);
         Assert.Equal(4, 招募.招募队伍容器.childCount);
         wj.金币 = 0;
@@ -100,7 +101,7 @@ public class 王都测试 : 游戏测试
         英雄 英雄 = 找<英雄>();
         英雄.打开面板();
         Assert.Contains("您的余额不足1万!", 提示());
-        wj.金币 = 10000000;
+        wj.金币 = 100000000;
         string[] 名称 = { "中级英雄", "高级英雄", "中级英雄", "顶级英雄" };
         for (int i = 0; i < 4; i++)
         {
@@ -109,7 +110,7 @@ public class 王都测试 : 游戏测试
             Assert.Equal(名称[i], 英雄.xb.名称);
             Assert.StartsWith(名称[i], 英雄.内容.text);
         }
-        Assert.Equal(10000000 - 40000, wj.金币);
+        Assert.Equal(100000000 - 40000, wj.金币);
         Assert.True(英雄.gameObject.activeSelf);
         long 金币 = wj.金币;
         英雄.选择按钮(1);
