@@ -186,4 +186,19 @@ public class 野外测试 : 游戏测试
         提示框.跳关();
         Assert.Equal(100, wj.外出天数);
     }
+
+    [Fact]
+    public void 敌人队伍随外出天数和恶魔城层数变大恶魔城是势力的一半()
+    {
+        新游戏();
+        wj.所在地图 = 1;
+        wj.外出天数 = 25;
+        Assert.InRange(new 地图队伍(1).队伍.Length, 3, 7);
+        wj.所在地图 = 2;
+        wj.行军层数 = 4;
+        地图队伍 兽群 = new 地图队伍(2);
+        Assert.InRange(兽群.队伍.Length, 5, 9);
+        Assert.All(兽群.队伍, xb => Assert.Contains(数据.单例.恶魔单位, d => d.名称 == xb.名称 && d != xb));
+        Assert.Equal(50, new 地图队伍(100).队伍.Length);
+    }
 }
