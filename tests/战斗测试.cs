@@ -103,7 +103,7 @@ public class 战斗测试 : 游戏测试
     }
 
     [Fact]
-    public void 倍速循环开关关掉远程和法师就不用箭和魔法()
+    public void 倍速循环开关关掉牧师远程和法师就不用治疗箭和魔法()
     {
         新游戏();
         int[] 倍速 = { 2, 4, 8, 1 };
@@ -113,7 +113,7 @@ public class 战斗测试 : 游戏测试
             Assert.Equal(n, Time.timeScale);
             Assert.Equal("倍速×" + n, 战场.倍速文本.text);
         }
-        wj.队伍 = 队伍("见习弓手", "冰法师", "见习弓手", "见习弓手", "见习弓手");
+        wj.队伍 = 队伍("见习弓手", "冰法师", "见习牧师", "见习弓手", "见习弓手");
         wj.箭矢 = 100;
         地图队伍 敌人 = new 地图队伍(1);
         foreach (小兵 xb in 敌人.队伍)
@@ -121,15 +121,19 @@ public class 战斗测试 : 游戏测试
         战场.进入战场(敌人);
         战场.远程开关.isOn = false;
         战场.法师开关.isOn = false;
+        战场.牧师开关.isOn = false;
         Assert.False(wj.远程射击);
         战场上的字(10);
         Assert.Equal(100, wj.箭矢);
         Assert.Equal(120, wj.队伍[1].蓝量);
+        Assert.Equal(100, wj.队伍[2].蓝量);
         战场.远程开关.isOn = true;
         战场.法师开关.isOn = true;
+        战场.牧师开关.isOn = true;
         战场上的字(10);
         Assert.True(wj.箭矢 < 100);
         Assert.True(wj.队伍[1].蓝量 < 120);
+        Assert.True(wj.队伍[2].蓝量 < 100);
     }
 
     [Fact]
