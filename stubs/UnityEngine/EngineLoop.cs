@@ -73,14 +73,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
         }
 
-        public static void RunSeconds(float seconds)
-        {
-            for (int i = 0; i < Mathf.CeilToInt(seconds * 30); i++)
-            {
-                RunFrame();
-            }
-        }
-
         internal static GameObject Clone(GameObject original, Transform parent)
         {
             GameObject copy = CopyTree(original, parent);

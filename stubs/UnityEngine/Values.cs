@@ -40,8 +40,6 @@ namespace UnityEngine
             }
             return new Vector2(current.x + dx / distance * maxDistanceDelta, current.y + dy / distance * maxDistanceDelta);
         }
-
-        public override string ToString() { return string.Format("({0:0.0}, {1:0.0})", x, y); }
     }
 
     public struct Color
