@@ -18,7 +18,7 @@ public class 招募兵种 : MonoBehaviour //兵营
     public Button 按钮4;
     public int 状态;
     public bool 从野外来的;
-    public float[] 概率1 = {40f, 30f, 30f};
+    public float[] 概率1 = {0.4f, 0.3f, 0.3f};
     public int[] 等级1 = { 6, 7, 8 };
     public void 回首都页面()
     {

@@ -19,13 +19,14 @@ public class 战斗测试 : 游戏测试
         return 队伍;
     }
 
-    // Every text that flies over the battlefield, and every ice wall, until the time is up.
-    private static HashSet<string> 战场上的字(float 秒)
+    // Every text that flies over the battlefield, and every ice wall, until the time is up; 每帧 runs after each frame.
+    private static HashSet<string> 战场上的字(float 秒, System.Action 每帧 = null)
     {
         HashSet<string> 字 = new HashSet<string>();
         for (float t = 0; t < 秒; t += Time.deltaTime)
         {
             EngineLoop.RunFrame();
+            每帧?.Invoke();
             List<Transform> 待找 = new List<Transform> { 战场.战斗队伍容器 };
             for (int i = 0; i < 待找.Count; i++)
             {
@@ -178,16 +179,68 @@ public class 战斗测试 : 游戏测试
         新游戏();
         wj.队伍 = 队伍("民兵", "民兵", "民兵");
         地图队伍 敌人 = new 地图队伍(2);
-        敌人.队伍 = new[] { 单位("恶魔祭司"), 单位("恶魔术士"), 单位("恶魔祭司") };
+        敌人.队伍 = new[] { 单位("恶魔祭司"), 单位("恶魔术士"), 单位("恶魔祭司"), 单位("冰霜法师"), 单位("暗法师") };
         foreach (小兵 xb in 敌人.队伍)
-        {
-            xb.血量上限 = 1000;
-            xb.血量 = 500;
-        }
+            xb.血量上限 = xb.血量 = 1000;
         战场.进入战场(敌人);
-        HashSet<string> 字 = 战场上的字(30);
+        bool 敌人冰墙 = false;
+        bool 玩家战力下降 = false;
+        HashSet<string> 字 = 战场上的字(30, () =>
+        {
+            敌人冰墙 |= 战场.敌人冰墙容器.Exists(墙位 => 墙位.Find("冰墙(Clone)") != null);
+            玩家战力下降 |= 战场.玩家小兵容器.Exists(位置 => 位置.Find("队伍兵种(Clone)")?.GetComponent<小兵战斗>().战力下降 > 0);
+        });
         Assert.Contains(字, s => s.Contains("治疗术"));
         Assert.Contains(字, s => s.Contains("火球术"));
+        Assert.True(敌人冰墙);
+        Assert.True(玩家战力下降);
+    }
+
+    [Fact]
+    public void 魅惑过来的敌人只算一次玩家全灭就失败()
+    {
+        新游戏();
+        wj.队伍 = 队伍("魅魔术士");
+        地图队伍 敌人 = new 地图队伍(2);
+        敌人.队伍 = new[] { 单位("小恶魔"), 单位("小恶魔") };
+        foreach (小兵 xb in 敌人.队伍)
+        {
+            xb.血量上限 = xb.血量 = 1000;
+            xb.战斗力 = -1000;
+        }
+        战场.进入战场(敌人);
+        for (float t = 0; 战场.敌人小兵数量 == 2 && t < 60; t += Time.deltaTime)
+            EngineLoop.RunFrame();
+        EngineLoop.RunFrame();
+        Assert.Equal(1, 战场.敌人小兵数量);
+        foreach (Transform 位置 in 战场.玩家小兵容器)
+            位置.Find("队伍兵种(Clone)")?.GetComponent<小兵战斗>().血量变化(0, 1000);
+        Assert.False(战场.战斗中);
+        Assert.True(找<提示弹框>().失败弹层.activeSelf);
+    }
+
+    [Fact]
+    public void 连打两场第二场每个队员只站一次()
+    {
+        新游戏();
+        强化队伍();
+        找<游戏场景>().出征();
+        地图队伍 果园 = new 地图队伍(1);
+        foreach (小兵 xb in 果园.队伍)
+            xb.战斗力 = -1000;
+        战场.进入战场(果园);
+        for (int i = 0; i < 5; i++)
+            wj.队伍[i].血量 = 0;
+        打到结束();
+        Assert.Equal(5, wj.队伍人数);
+        战场.进入战场(new 地图队伍(1));
+        EngineLoop.RunFrame();
+        List<小兵> 站着的 = new List<小兵>();
+        foreach (Transform 位置 in 战场.玩家小兵容器)
+            if (位置.Find("队伍兵种(Clone)") != null)
+                站着的.Add(位置.Find("队伍兵种(Clone)").GetComponent<小兵战斗>().xb);
+        Assert.Equal(5, 站着的.Count);
+        Assert.Equal(5, new HashSet<小兵>(站着的).Count);
     }
 
     [Fact]

@@ -84,13 +84,17 @@ public class 王都测试 : 游戏测试
     {
         新游戏();
         找<招募兵种>().进入招募页面();
-        for (int i = 1; i <= 5; i++)
+        bool 七八级 = false;
+        for (int i = 1; i <= 15; i++)
         {
             找<广告>().点击招募高级兵();
             Assert.Equal(5, wj.待招募队伍.Count);
-            Assert.All(wj.待招募队伍, xb => Assert.InRange(xb.等级, i < 5 ? 4 : 6, 8));
+            Assert.All(wj.待招募队伍, xb => Assert.InRange(xb.等级, i % 5 != 0 ? 4 : 6, 8));
             Assert.Equal(i % 5, wj.招募次数);
+            if (i % 5 == 0)
+                七八级 |= wj.待招募队伍.Exists(xb => xb.等级 > 6) || wj.待招募队伍2.Exists(xb => xb.等级 > 6);
         }
+        Assert.True(七八级);
         Assert.Contains("一队高级职业出现在您的面前!", 提示());
     }
 

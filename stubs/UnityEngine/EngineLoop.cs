@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity): the scene and its frame loop, as Unity runs it. Each frame every
 // active MonoBehaviour gets Start once before its first Update, then Update; coroutines resume after
-// WaitForSeconds in scaled time; Destroy takes effect at the end of the frame.
+// WaitForSeconds in scaled time; Destroy takes effect at the end of the frame, and one called between
+// frames (by a click) before the next frame starts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +27,7 @@ namespace UnityEngine
         public static void RunFrame(float seconds = 1f / 30f)
         {
             Time.deltaTime = seconds * Time.timeScale;
+            DestroyPending();
             List<MonoBehaviour> active = new List<MonoBehaviour>();
             foreach (Transform root in roots.ToArray())
             {
@@ -57,6 +59,11 @@ namespace UnityEngine
                     }
                 }
             }
+            DestroyPending();
+        }
+
+        private static void DestroyPending()
+        {
             foreach (Object o in pendingDestroy.ToArray())
             {
                 if (o is GameObject g)

@@ -55,7 +55,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "王国与恶魔城");
+        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "王国与恶魔城");
 
         public static event Action quitting;
 
