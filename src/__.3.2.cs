@@ -45,7 +45,7 @@ public class 首页 : MonoBehaviour
     }
     public void 初始化首页检查是否存在存档()
     {
-        if (File.Exists(Application.persistentDataPath + "WZEMC.txt"))
+        if (File.Exists(Path.Combine(Application.persistentDataPath, "WZEMC.txt")))
         {
             继续游戏按钮.GetComponent<Button>().interactable = true;
         }
@@ -203,10 +203,10 @@ public class 首页 : MonoBehaviour
             if (!PlayerPrefs.HasKey(激活码[i]))
                 PlayerPrefs.SetInt(激活码[i], 0);
         }
-        if (File.Exists(Application.persistentDataPath + "WZEMC.txt"))
+        if (File.Exists(Path.Combine(Application.persistentDataPath, "WZEMC.txt")))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "WZEMC.txt", FileMode.Open);
+            using FileStream file = File.Open(Path.Combine(Application.persistentDataPath, "WZEMC.txt"), FileMode.Open);
             存档数据 data = (存档数据)bf.Deserialize(file);
             玩家.单例.读档(data);
             file.Close();
@@ -216,13 +216,13 @@ public class 首页 : MonoBehaviour
     {
         存档数据 save = new 存档数据(玩家.单例);
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + "WZEMC.txt");
+        FileStream file = File.Create(Path.Combine(Application.persistentDataPath, "WZEMC.txt"));
         bf.Serialize(file, save);
         file.Close();
     }
     public void 删除存档()
     {
-        File.Delete(Application.persistentDataPath + "WZEMC.txt");
+        File.Delete(Path.Combine(Application.persistentDataPath, "WZEMC.txt"));
         初始化首页检查是否存在存档();
     }
     public void 点击数据库(int n)

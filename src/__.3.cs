@@ -246,7 +246,7 @@ public class 小兵
                     }
                     else if (UnityEngine.Random.Range(0, 100) < 30)
                     {
-                        负重 += Mathf.CeilToInt(负重 / 10);
+                        负重 += Mathf.CeilToInt(负重 / 10f);
 
                         提示.提示(名称 + "升级，负重加10%！");
                     }
@@ -270,7 +270,7 @@ public class 小兵
                 }
                 else if (UnityEngine.Random.Range(0, 100) < 25)
                 {
-                    负重 += Mathf.CeilToInt(负重 / 10);
+                    负重 += Mathf.CeilToInt(负重 / 10f);
 
                     提示.提示(名称 + "升级，负重加10！");
                 }

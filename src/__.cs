@@ -154,15 +154,19 @@ public class 广告 : MonoBehaviour
             }
             else if (gg.看广告类型 == 5)
             {
-                // The rescue clears floor(30% of 队伍人数) random slots out of 50. For example, 10
-                // members give 3 draws. Draws may repeat or hit empty slots, so fewer members can
-                // be lost.
+                // The rescue clears floor(30% of 队伍人数) random members. For example, 10 members
+                // lose 3.
                 int a = Mathf.FloorToInt(玩家.单例.队伍人数 * 0.3f);
                 gg.提示脚本.失败弹层.SetActive(false);
                 gg.提示脚本.战场脚本.gameObject.SetActive(false);
                 for (int b = 0; b < a; b++)
                 {
-                    玩家.单例.队伍[UnityEngine.Random.Range(0, 50)] = null;
+                    int c = UnityEngine.Random.Range(0, 50);
+                    while (玩家.单例.队伍[c] == null)
+                    {
+                        c = UnityEngine.Random.Range(0, 50);
+                    }
+                    玩家.单例.队伍[c] = null;
                 }
                 gg.提示脚本.提示("您的大部分队员被救了回来!");
                 gg.游戏场景脚本.更新玩家财产(玩家.单例);
@@ -192,29 +196,29 @@ public class 广告 : MonoBehaviour
     {
         首页.进行存档();
         看广告类型 = 1;
-        ATRewardedVideo.Instance.showAd(给金币);
-        LoadVideo(给金币);
+        ATRewardedVideo.Instance.showAd(招募高级兵种);
+        LoadVideo(招募高级兵种);
     }
     public void 点击野外回城()
     {
         首页.进行存档();
         看广告类型 = 2;
-        ATRewardedVideo.Instance.showAd(给金币);
-        LoadVideo(给金币);
+        ATRewardedVideo.Instance.showAd(野外回城);
+        LoadVideo(野外回城);
     }
     public void 点击野外点开商店()
     {
         首页.进行存档();
         看广告类型 = 3;
-        ATRewardedVideo.Instance.showAd(给金币);
-        LoadVideo(给金币);
+        ATRewardedVideo.Instance.showAd(野外打开商店);
+        LoadVideo(野外打开商店);
     }
     public void 点击野外招募高级兵()
     {
         首页.进行存档();
         看广告类型 = 4;
-        ATRewardedVideo.Instance.showAd(给金币);
-        LoadVideo(给金币);
+        ATRewardedVideo.Instance.showAd(野外招募高级兵种);
+        LoadVideo(野外招募高级兵种);
     }
     public void 点击救助大部分队员()
     {

@@ -65,10 +65,10 @@ public class 战场脚本 : MonoBehaviour
         更新箭矢数量();
         更新魔法师蓝量(); 
         刷新战场状态();
-        判断战争胜负();
         倍速文本.text = string.Format("倍速×{0}", 玩家.单例.倍速);
         Time.timeScale = 玩家.单例.倍速;
         战斗中 = true;
+        判断战争胜负();
     }
     /// <summary>
     /// The speed doubles from 1 through 2 and 4 to 8, then wraps back to 1.
@@ -220,10 +220,13 @@ public class 战场脚本 : MonoBehaviour
         }
 
         牧师开关.isOn = 玩家.单例.牧师治疗;
+        牧师开关.onValueChanged.RemoveAllListeners();
         牧师开关.onValueChanged.AddListener(改变牧师攻击);
         远程开关.isOn = 玩家.单例.远程射击;
+        远程开关.onValueChanged.RemoveAllListeners();
         远程开关.onValueChanged.AddListener(改变弓箭手攻击);
         法师开关.isOn = 玩家.单例.法师施法;
+        法师开关.onValueChanged.RemoveAllListeners();
         法师开关.onValueChanged.AddListener(改变法师攻击);
         // x steps from -370 by 185 and wraps after 370, giving 5 columns and 10 rows. Enemy rows
         // climb from y = 100 and player rows descend from y = -50. The ice walls fill the two rows
@@ -389,9 +392,9 @@ public class 战场脚本 : MonoBehaviour
                 }
             }
         }
-        // Summed mana over summed maximum for type-3 units. For example, 40/80 shows "50%". The
-        // double division does not throw when there are none.
-        牧师蓝量文本.text = string.Format("全队蓝量({0})", ((double)a / b).ToString("0%"));
+        // Summed mana over summed maximum for type-3 units. For example, 40/80 shows "50%", and
+        // none shows "0%".
+        牧师蓝量文本.text = string.Format("全队蓝量({0})", (b == 0 ? 0 : (double)a / b).ToString("0%"));
     }
     public void 更新魔法师蓝量()
     {
@@ -409,7 +412,7 @@ public class 战场脚本 : MonoBehaviour
                 }
             }
         }
-        魔法师蓝量文本.text = string.Format("全队蓝量({0})", ((double)c / d).ToString("0%"));
+        魔法师蓝量文本.text = string.Format("全队蓝量({0})", (d == 0 ? 0 : (double)c / d).ToString("0%"));
     }
     public void 更新箭矢数量()
     {

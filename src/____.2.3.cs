@@ -279,6 +279,10 @@ public class 提示弹框 : MonoBehaviour
         for (int n = 0; n < 减少人数; n++)
         {
             int 死的人位置 = UnityEngine.Random.Range(0, 50);
+            while (单例模式<玩家>.单例.队伍[死的人位置] == null)
+            {
+                死的人位置 = UnityEngine.Random.Range(0, 50);
+            }
             单例模式<玩家>.单例.队伍[死的人位置] = null;
         }
         游戏场景脚本.更新玩家财产(单例模式<玩家>.单例);

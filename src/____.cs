@@ -41,11 +41,17 @@ public class 小兵战斗 : MonoBehaviour
 
     public int 光盾血量;
 
+    public Outline 光盾描边;
+
     public bool 持续治疗;
+
+    public Outline 回春描边;
 
     public bool 减战力状态;
 
     public int 战力下降;
+
+    public bool 败退;
 
     void Start()
 
@@ -71,11 +77,11 @@ public class 小兵战斗 : MonoBehaviour
 
         ColorUtility.TryParseHtmlString("#bfb800", out newColor);
 
-        gameObject.AddComponent<Outline>();
+        光盾描边 = gameObject.AddComponent<Outline>();
 
-        gameObject.GetComponent<Outline>().effectColor = newColor;
+        光盾描边.effectColor = newColor;
 
-        gameObject.GetComponent<Outline>().effectDistance = new Vector2(2.0f, 2.0f);
+        光盾描边.effectDistance = new Vector2(2.0f, 2.0f);
 
         }
 
@@ -87,7 +93,7 @@ public class 小兵战斗 : MonoBehaviour
 
         光盾 = false;
 
-        Destroy(gameObject.GetComponent<Outline>());
+        Destroy(光盾描边);
 
     }
 
@@ -217,11 +223,11 @@ public class 小兵战斗 : MonoBehaviour
 
             ColorUtility.TryParseHtmlString("#45d306", out newColor);
 
-            gameObject.AddComponent<Outline>();
+            回春描边 = gameObject.AddComponent<Outline>();
 
-            gameObject.GetComponent<Outline>().effectColor = newColor;
+            回春描边.effectColor = newColor;
 
-            gameObject.GetComponent<Outline>().effectDistance = new Vector2(2.0f,2.0f);
+            回春描边.effectDistance = new Vector2(2.0f,2.0f);
 
         }
 
@@ -245,7 +251,7 @@ public class 小兵战斗 : MonoBehaviour
 
             持续治疗 = false;
 
-            Destroy(gameObject.GetComponent<Outline>());
+            Destroy(回春描边);
 
         }
 
@@ -281,11 +287,11 @@ public class 小兵战斗 : MonoBehaviour
 
         ColorUtility.TryParseHtmlString("#00b7e5", out newColor);
 
-        gameObject.AddComponent<Outline>();
+        Outline 减战力描边 = gameObject.AddComponent<Outline>();
 
-        gameObject.GetComponent<Outline>().effectColor = newColor;
+        减战力描边.effectColor = newColor;
 
-        gameObject.GetComponent<Outline>().effectDistance = new Vector2(2.0f, 2.0f);
+        减战力描边.effectDistance = new Vector2(2.0f, 2.0f);
 
         yield return new WaitForSeconds(5.0f);
 
@@ -293,7 +299,7 @@ public class 小兵战斗 : MonoBehaviour
 
         战力下降 = 0;
 
-        Destroy(gameObject.GetComponent<Outline>());
+        Destroy(减战力描边);
 
     }
 
@@ -829,11 +835,11 @@ public class 小兵战斗 : MonoBehaviour
 
             }
 
-            for(int z = 在上下方向上的索引高世;z <= 在上下方向上的索引高; z+=5)
+            for(int z = 在上下方向上的索引高世 + i - 监目;z <= 在上下方向上的索引高 + i - 监目; z+=5)
 
             {
 
-                if(z>=0&&z<50)
+                if(z>=0&&z<50&&z!=i&&i>=0&&i<5)
 
                 {
 
@@ -1049,7 +1055,7 @@ public class 小兵战斗 : MonoBehaviour
 
                 敌人脚本.xb.血量 += 治疗量;
 
-                for (int i = 0; i < 治疗量; i++)
+                for (int i = 0; i < 治疗量 && !敌人脚本.xb.领主 && i < 敌人脚本.transform.childCount; i++)
 
                 {
 
@@ -1195,7 +1201,7 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-            for(int i =0;i<可治疗血量;i++)
+            for(int i =0;i<可治疗血量 && i<transform.childCount;i++)
 
             {
 
@@ -1221,9 +1227,11 @@ public class 小兵战斗 : MonoBehaviour
 
     {
 
-        if(xb.血量<=0)
+        if(xb.血量<=0 && !败退)
 
         {
+
+            败退 = true;
 
             //减少团队数量
 
@@ -1281,7 +1289,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            StartCoroutine(立绘("Prefab/小龙女"));
+            战场脚本.StartCoroutine(立绘("Prefab/小龙女"));
 
         }
 
@@ -1289,7 +1297,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            StartCoroutine(立绘("Prefab/波多"));
+            战场脚本.StartCoroutine(立绘("Prefab/波多"));
 
         }
 
@@ -1297,7 +1305,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            StartCoroutine(立绘("Prefab/法爷"));
+            战场脚本.StartCoroutine(立绘("Prefab/法爷"));
 
         }
 
@@ -1305,7 +1313,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            StartCoroutine(立绘("Prefab/咩咩第一阶段"));
+            战场脚本.StartCoroutine(立绘("Prefab/咩咩第一阶段"));
 
         }
 
@@ -1313,7 +1321,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            StartCoroutine(立绘("Prefab/咩咩第二阶段"));
+            战场脚本.StartCoroutine(立绘("Prefab/咩咩第二阶段"));
 
         }
 

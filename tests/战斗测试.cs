@@ -281,4 +281,57 @@ public class 战斗测试 : 游戏测试
         Assert.False(找<首页>().王都页面.activeSelf);
         Assert.False(找<首页>().继续游戏按钮.GetComponent<Button>().interactable);
     }
+
+    [Fact]
+    public void 敌人一个没有进战场马上胜利倍速复原()
+    {
+        新游戏();
+        找<游戏场景>().出征();
+        wj.倍速 = 8;
+        地图队伍 敌人 = new 地图队伍(2);
+        敌人.队伍 = new 小兵[0];
+        战场.进入战场(敌人);
+        EngineLoop.RunFrame();
+        Assert.False(战场.战斗中);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("战斗胜利!", 提示());
+    }
+
+    [Fact]
+    public void 重击后回春治疗到底同一帧挨两下只死一次()
+    {
+        新游戏();
+        wj.队伍 = 队伍("民兵", "民兵");
+        地图队伍 敌人 = new 地图队伍(2);
+        foreach (小兵 xb in 敌人.队伍)
+        {
+            xb.血量上限 = xb.血量 = 100000;
+            xb.战斗力 = -1000;
+        }
+        wj.队伍[0].血量 = 100;
+        战场.进入战场(敌人);
+        小兵战斗 重伤 = 战场.玩家小兵容器[0].Find("队伍兵种(Clone)").GetComponent<小兵战斗>();
+        重伤.血量变化(0, 50);
+        重伤.获得回春();
+        战场上的字(11);
+        Assert.False(重伤.持续治疗);
+        Assert.Equal(60, wj.队伍[0].血量);
+        小兵战斗 垂死 = 战场.玩家小兵容器[1].Find("队伍兵种(Clone)").GetComponent<小兵战斗>();
+        垂死.血量变化(0, 50);
+        垂死.血量变化(0, 50);
+        Assert.Equal(1, 战场.玩家小兵数量);
+        Assert.True(战场.战斗中);
+    }
+
+    [Fact]
+    public void 范围魔法每格只打一次()
+    {
+        新游戏();
+        wj.队伍 = 队伍("民兵", "民兵", "民兵");
+        战场.进入战场(new 地图队伍(2));
+        战场.生成敌人小兵(单位("小恶魔"), 战场.敌人小兵容器[2]);
+        List<int> 格子 = 战场.玩家小兵容器[2].Find("队伍兵种(Clone)").GetComponent<小兵战斗>().选择多个敌人(3, 战场.敌人小兵容器);
+        格子.Sort();
+        Assert.Equal(new List<int> { 1, 2, 3, 6, 7, 8 }, 格子);
+    }
 }

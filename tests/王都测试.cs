@@ -60,6 +60,7 @@ public class 王都测试 : 游戏测试
         Assert.Contains("钱不够!", 提示());
         点击(招募.按钮2.gameObject);
         Assert.Contains("您的金币不够!", 提示());
+        Assert.Equal(4, 招募.招募队伍容器.childCount);
         招募.回首都页面();
         Assert.False(招募.gameObject.activeSelf);
         Assert.Contains("金币：0", 找<游戏场景>().玩家财产文本.text);
