@@ -55,7 +55,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "王国与恶魔城");
+        // As in Unity, the folder exists from the start.
+        public static string persistentDataPath = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "王国与恶魔城")).FullName;
 
         public static event Action quitting;
 
