@@ -18,7 +18,7 @@ public abstract class 游戏测试 : IDisposable
         EngineLoop.Reset();
         typeof(单例模式<玩家>).GetField("实例", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         Directory.CreateDirectory(目录);
-        Application.persistentDataPath = 目录 + "/";
+        Application.persistentDataPath = 目录;
         场景搭建.搭建();
         EngineLoop.RunFrame();
     }
@@ -30,7 +30,7 @@ public abstract class 游戏测试 : IDisposable
 
     protected static 玩家 wj { get { return 玩家.单例; } }
 
-    protected bool 有存档 { get { return File.Exists(Application.persistentDataPath + "WZEMC.txt"); } }
+    protected bool 有存档 { get { return File.Exists(Path.Combine(目录, "WZEMC.txt")); } }
 
     protected static T 找<T>() where T : Component
     {
