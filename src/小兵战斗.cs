@@ -318,7 +318,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            创建魔法文字(单例模式<数据>.单例.技能列表[xb.技能], 敌人,list2);
+            创建魔法文字(数据.单例.技能列表[xb.技能], 敌人,list2);
 
         }
 
@@ -395,7 +395,7 @@ public class 小兵战斗 : MonoBehaviour
 
     {
 
-        技能 技能 =单例模式<数据>.单例.技能列表[xb.技能];
+        技能 技能 =数据.单例.技能列表[xb.技能];
 
         Transform Target=null;
 
@@ -451,7 +451,7 @@ public class 小兵战斗 : MonoBehaviour
 
         
 
-        技能 技能 =单例模式<数据>.单例.技能列表[xb.技能];
+        技能 技能 =数据.单例.技能列表[xb.技能];
 
         Transform Target=null;
 
@@ -868,7 +868,7 @@ public class 小兵战斗 : MonoBehaviour
 
         伤害文字.AddComponent<诅咒文字>();
 
-        伤害文字.GetComponent<诅咒文字>().更新属性(单例模式<数据>.单例.技能列表[xb.技能]);
+        伤害文字.GetComponent<诅咒文字>().更新属性(数据.单例.技能列表[xb.技能]);
 
     } 
 
@@ -882,7 +882,7 @@ public class 小兵战斗 : MonoBehaviour
 
         伤害文字.AddComponent<治疗文字>();
 
-        伤害文字.GetComponent<治疗文字>().更新属性(单例模式<数据>.单例.技能列表[xb.技能]);
+        伤害文字.GetComponent<治疗文字>().更新属性(数据.单例.技能列表[xb.技能]);
 
     }
 
@@ -922,7 +922,7 @@ public class 小兵战斗 : MonoBehaviour
 
         伤害文字.AddComponent<光盾文字>();
 
-        伤害文字.GetComponent<光盾文字>().更新属性(单例模式<数据>.单例.技能列表[xb.技能]);
+        伤害文字.GetComponent<光盾文字>().更新属性(数据.单例.技能列表[xb.技能]);
 
     }
 
@@ -936,7 +936,7 @@ public class 小兵战斗 : MonoBehaviour
 
         伤害文字.AddComponent<持续治疗文字>();
 
-        伤害文字.GetComponent<持续治疗文字>().更新属性(单例模式<数据>.单例.技能列表[xb.技能]);
+        伤害文字.GetComponent<持续治疗文字>().更新属性(数据.单例.技能列表[xb.技能]);
 
     }
 
@@ -952,9 +952,9 @@ public class 小兵战斗 : MonoBehaviour
 
         l.AddComponent<冰墙>();
 
-        l.GetComponent<冰墙>().血量 = 单例模式<数据>.单例.技能列表[xb.技能].血量;
+        l.GetComponent<冰墙>().血量 = 数据.单例.技能列表[xb.技能].血量;
 
-        l.GetComponent<Text>().text = 单例模式<数据>.单例.技能列表[xb.技能].名称;
+        l.GetComponent<Text>().text = 数据.单例.技能列表[xb.技能].名称;
 
     }
 
@@ -1049,9 +1049,9 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-                int 治疗量 = 单例模式<数据>.单例.技能列表[xb.技能].回血 > 敌人脚本.xb.血量上限 - 敌人脚本.xb.血量 ?
+                int 治疗量 = 数据.单例.技能列表[xb.技能].回血 > 敌人脚本.xb.血量上限 - 敌人脚本.xb.血量 ?
 
-                敌人脚本.xb.血量上限 - 敌人脚本.xb.血量 : 单例模式<数据>.单例.技能列表[xb.技能].回血;
+                敌人脚本.xb.血量上限 - 敌人脚本.xb.血量 : 数据.单例.技能列表[xb.技能].回血;
 
                 敌人脚本.xb.血量 += 治疗量;
 
@@ -1373,7 +1373,7 @@ public class 小兵战斗 : MonoBehaviour
 
     {
 
-        技能 jn =单例模式<数据>.单例.技能列表[xb.技能];
+        技能 jn =数据.单例.技能列表[xb.技能];
 
         for (int i = 0; i < len; i++)
 
