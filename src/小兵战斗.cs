@@ -201,7 +201,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            StartCoroutine(携程_回春(0));
+            StartCoroutine(协程_回春(0));
 
         }
 
@@ -209,9 +209,9 @@ public class 小兵战斗 : MonoBehaviour
 
     }
 
-    //回春携程
+    //回春协程
 
-     IEnumerator 携程_回春(int n)
+     IEnumerator 协程_回春(int n)
 
     {
 
@@ -241,7 +241,7 @@ public class 小兵战斗 : MonoBehaviour
 
             yield return new WaitForSeconds(1.0f);
 
-            StartCoroutine(携程_回春(++n));
+            StartCoroutine(协程_回春(++n));
 
         }
 
@@ -269,13 +269,13 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            StartCoroutine(携程_减战力(n));
+            StartCoroutine(协程_减战力(n));
 
         }
 
     }
 
-    IEnumerator 携程_减战力(int n)
+    IEnumerator 协程_减战力(int n)
 
     {
 
@@ -368,15 +368,15 @@ public class 小兵战斗 : MonoBehaviour
 
         伤害文字.transform.SetParent(敌人);
         
-        int 敌人心路;
+        int 敌人所在列;
 
-        敌人心路= int.Parse(敌人.name) % 5;
+        敌人所在列= int.Parse(敌人.name) % 5;
 
-        if(list[敌人心路].Find("冰墙(Clone)")!=null)
+        if(list[敌人所在列].Find("冰墙(Clone)")!=null)
 
         {
 
-        伤害文字.transform.SetParent(list[敌人心路]);
+        伤害文字.transform.SetParent(list[敌人所在列]);
 
         }
 
@@ -545,15 +545,15 @@ public class 小兵战斗 : MonoBehaviour
 
     {
 
-        List<Transform> VALID_TARGET = new List<Transform>();
+        List<Transform> 可选目标 = new List<Transform>();
 
-        int a或子=所在位置 %5;
+        int 所在列=所在位置 %5;
 
-        if(list[a或子].Find("队伍兵种(Clone)")!=null)
+        if(list[所在列].Find("队伍兵种(Clone)")!=null)
 
         {
 
-            VALID_TARGET.Add(list[a或子]);
+            可选目标.Add(list[所在列]);
 
         }
 
@@ -561,25 +561,25 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            if (a或子-ac>=0 && list[a或子-ac].Find("队伍兵种(Clone)") != null)
+            if (所在列-ac>=0 && list[所在列-ac].Find("队伍兵种(Clone)") != null)
 
             {
 
-                VALID_TARGET.Add(list[a或子-ac]);
+                可选目标.Add(list[所在列-ac]);
 
             }
 
-            if(a或子+ac<5 && list[a或子+ac].Find("队伍兵种(Clone)")!=null)
+            if(所在列+ac<5 && list[所在列+ac].Find("队伍兵种(Clone)")!=null)
 
             {
 
-                VALID_TARGET.Add(list[a或子+ac]);
+                可选目标.Add(list[所在列+ac]);
 
             }
 
         }
 
-        if(VALID_TARGET.Count<=0)
+        if(可选目标.Count<=0)
 
 
 
@@ -593,7 +593,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            return VALID_TARGET[0];
+            return 可选目标[0];
 
         }
 
@@ -603,15 +603,15 @@ public class 小兵战斗 : MonoBehaviour
 
     {
 
-        List<Transform> VALID_TARGET = new List<Transform>();
+        List<Transform> 可选目标 = new List<Transform>();
 
-        int a或子=所在位置 %5;
+        int 所在列=所在位置 %5;
 
-        if(list[a或子].Find("队伍兵种(Clone)")!=null&&!list[a或子].Find("队伍兵种(Clone)").GetComponent<小兵战斗>().光盾)
+        if(list[所在列].Find("队伍兵种(Clone)")!=null&&!list[所在列].Find("队伍兵种(Clone)").GetComponent<小兵战斗>().光盾)
 
         {
 
-            VALID_TARGET.Add(list[a或子]);
+            可选目标.Add(list[所在列]);
 
         }
 
@@ -623,7 +623,7 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-                VALID_TARGET.Add(list[ac]);
+                可选目标.Add(list[ac]);
 
             }
 
@@ -631,7 +631,7 @@ public class 小兵战斗 : MonoBehaviour
 
         }
 
-        if(VALID_TARGET.Count<=0)
+        if(可选目标.Count<=0)
 
 
 
@@ -645,7 +645,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            return VALID_TARGET[0];
+            return 可选目标[0];
 
         }
 
@@ -659,15 +659,15 @@ public class 小兵战斗 : MonoBehaviour
 
         int count= list.Count;
 
-        int a或子=所在位置 %5;
+        int 所在列=所在位置 %5;
 
-        List<Transform> VALID_TARGET = new List<Transform>();
+        List<Transform> 可选目标 = new List<Transform>();
 
-        if (list[a或子].Find("队伍兵种(Clone)") != null&&list[a或子].Find("队伍兵种(Clone)").GetComponent<小兵战斗>().xb.血量<list[a或子].Find("队伍兵种(Clone)").GetComponent<小兵战斗>().xb.血量上限)
+        if (list[所在列].Find("队伍兵种(Clone)") != null&&list[所在列].Find("队伍兵种(Clone)").GetComponent<小兵战斗>().xb.血量<list[所在列].Find("队伍兵种(Clone)").GetComponent<小兵战斗>().xb.血量上限)
 
         {
 
-            VALID_TARGET.Add(list[a或子]);
+            可选目标.Add(list[所在列]);
 
         }
 
@@ -679,13 +679,13 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-                VALID_TARGET.Add(list[ac]);
+                可选目标.Add(list[ac]);
 
             }
 
         }
 
-        if(VALID_TARGET.Count<=0)
+        if(可选目标.Count<=0)
 
 
 
@@ -699,7 +699,7 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            return VALID_TARGET[0];
+            return 可选目标[0];
 
         }
 
@@ -713,7 +713,7 @@ public class 小兵战斗 : MonoBehaviour
 
         
 
-        List<Transform> VALID_TARGET = new List<Transform>();
+        List<Transform> 可选目标 = new List<Transform>();
 
         for (int ac = 0; ac < count; ac++)
 
@@ -723,13 +723,13 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-                VALID_TARGET.Add(list[ac]);
+                可选目标.Add(list[ac]);
 
             }
 
         }
 
-        if(VALID_TARGET.Count<=0)
+        if(可选目标.Count<=0)
 
 
 
@@ -744,7 +744,7 @@ public class 小兵战斗 : MonoBehaviour
         {
 
 
-            return VALID_TARGET[0];
+            return 可选目标[0];
 
         }
 
@@ -754,17 +754,17 @@ public class 小兵战斗 : MonoBehaviour
 
     {
 
-        List<int> VALID_TARGET = new List<int>();
+        List<int> 可选目标 = new List<int>();
 
         List<int> 有人的位置 = new List<int>();
 
-        int a或子=所在位置 %5;
+        int 所在列=所在位置 %5;
 
-        if(list[a或子].Find("队伍兵种(Clone)")!=null)
+        if(list[所在列].Find("队伍兵种(Clone)")!=null)
 
         {
 
-            有人的位置.Add(a或子);
+            有人的位置.Add(所在列);
 
         }
 
@@ -772,19 +772,19 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            if(a或子+ac<5 && list[a或子+ac].Find("队伍兵种(Clone)")!=null)
+            if(所在列+ac<5 && list[所在列+ac].Find("队伍兵种(Clone)")!=null)
 
             {
 
-                有人的位置.Add(a或子+ac);
+                有人的位置.Add(所在列+ac);
 
             }
 
-            if (a或子-ac>=0 && list[a或子-ac].Find("队伍兵种(Clone)") != null)
+            if (所在列-ac>=0 && list[所在列-ac].Find("队伍兵种(Clone)") != null)
 
             {
 
-                有人的位置.Add(a或子-ac);
+                有人的位置.Add(所在列-ac);
 
             }
 
@@ -798,32 +798,32 @@ public class 小兵战斗 : MonoBehaviour
 
         }
 
-        int 监目=有人的位置[0];
+        int 中心位置=有人的位置[0];
 
-        int 目;
+        int 半径;
 
-        int ap;
+        int 起始列;
 
-        int 在上下方向上的索引宽世;
+        int 结束列;
 
-        int 在上下方向上的索引高世;
-
-
+        int 上端位置;
 
 
-        目=Mathf.FloorToInt(n/2);
 
-        ap= 监目- 目;
 
-        在上下方向上的索引宽世=监目+ 目;
+        半径=n/2;
 
-        在上下方向上的索引高世= 监目 -  目*5;
+        起始列= 中心位置- 半径;
 
-        int 在上下方向上的索引高;
+        结束列=中心位置+ 半径;
 
-        在上下方向上的索引高=  监目+  目*5;
+        上端位置= 中心位置 -  半径*5;
 
-        for(int i =ap;i<= 在上下方向上的索引宽世;i++)
+        int 下端位置;
+
+        下端位置=  中心位置+  半径*5;
+
+        for(int i =起始列;i<= 结束列;i++)
 
         {
 
@@ -831,11 +831,11 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-                VALID_TARGET.Add(i);
+                可选目标.Add(i);
 
             }
 
-            for(int z = 在上下方向上的索引高世 + i - 监目;z <= 在上下方向上的索引高 + i - 监目; z+=5)
+            for(int z = 上端位置 + i - 中心位置;z <= 下端位置 + i - 中心位置; z+=5)
 
             {
 
@@ -843,7 +843,7 @@ public class 小兵战斗 : MonoBehaviour
 
                 {
 
-                    VALID_TARGET.Add(z);
+                    可选目标.Add(z);
 
                 }
 
@@ -851,7 +851,7 @@ public class 小兵战斗 : MonoBehaviour
 
         }
 
-        return VALID_TARGET;
+        return 可选目标;
 
      }
 #endregion
@@ -894,15 +894,15 @@ public class 小兵战斗 : MonoBehaviour
 
         伤害文字.transform.SetParent(t);
 
-        int 敌人心路;
+        int 敌人所在列;
 
-        敌人心路= int.Parse(t.name) % 5;
+        敌人所在列= int.Parse(t.name) % 5;
 
-        if(list[敌人心路].Find("冰墙(Clone)")!=null)
+        if(list[敌人所在列].Find("冰墙(Clone)")!=null)
 
         {
 
-        伤害文字.transform.SetParent(list[敌人心路]);
+        伤害文字.transform.SetParent(list[敌人所在列]);
 
         }
 
@@ -971,13 +971,13 @@ public class 小兵战斗 : MonoBehaviour
 
             float 战力差=攻击文字战斗力-敌人脚本.xb.战斗力;
 
-            float 浮点数;
+            float 命中率;
 
             if(战力差>=0)
 
             {
 
-                浮点数=(float)(战力差*0.005+0.15);
+                命中率=(float)(战力差*0.005+0.15);
 
             }
 
@@ -985,11 +985,11 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-                浮点数=(float)(战力差*0.002+0.15);
+                命中率=(float)(战力差*0.002+0.15);
 
             }
 
-            if (命中(浮点数))
+            if (命中(命中率))
 
             {
 
@@ -997,13 +997,13 @@ public class 小兵战斗 : MonoBehaviour
 
                 //造成攻击效果
 
-                int 伤害宽世= (int)敌人脚本.transform.GetComponent<RectTransform>().rect.width / 2;
+                int 半宽= (int)敌人脚本.transform.GetComponent<RectTransform>().rect.width / 2;
 
-                int 伤害高世 = (int)敌人脚本.transform.GetComponent<RectTransform>().rect.height / 2;
+                int 半高 = (int)敌人脚本.transform.GetComponent<RectTransform>().rect.height / 2;
 
                 GameObject g = Instantiate(战场脚本.受死字体, 敌人脚本.transform);
 
-                g.GetComponent<RectTransform>().anchoredPosition = new Vector2(Random.Range(-伤害宽世, 伤害宽世), Random.Range(-伤害高世, 伤害高世));
+                g.GetComponent<RectTransform>().anchoredPosition = new Vector2(Random.Range(-半宽, 半宽), Random.Range(-半高, 半高));
 
                 //死亡
 
@@ -1085,13 +1085,13 @@ public class 小兵战斗 : MonoBehaviour
 
         float 战力差=战斗力-(xb.战斗力 - 战力下降);
 
-        float 浮点数;
+        float 命中率;
 
         if(战力差>=0)
 
         {
 
-            浮点数=(float)(战力差*0.005+0.15);
+            命中率=(float)(战力差*0.005+0.15);
 
         }
 
@@ -1099,11 +1099,11 @@ public class 小兵战斗 : MonoBehaviour
 
         {
 
-            浮点数=(float)(战力差*0.002+0.15);
+            命中率=(float)(战力差*0.002+0.15);
 
         }
 
-        if(命中(浮点数))
+        if(命中(命中率))
 
         {
 
@@ -1133,7 +1133,7 @@ public class 小兵战斗 : MonoBehaviour
 
                 {
 
-                    血量变化(0,浮点数<0.5?1:浮点数<0.75?50:浮点数<0.95?75:100);
+                    血量变化(0,命中率<0.5?1:命中率<0.75?50:命中率<0.95?75:100);
 
                 }
 
@@ -1173,13 +1173,13 @@ public class 小兵战斗 : MonoBehaviour
 
             {
 
-            int 伤害宽世= (int)transform.GetComponent<RectTransform>().rect.width / 2;
+            int 半宽= (int)transform.GetComponent<RectTransform>().rect.width / 2;
 
-            int 伤害高世 = (int)transform.GetComponent<RectTransform>().rect.height / 2;
+            int 半高 = (int)transform.GetComponent<RectTransform>().rect.height / 2;
 
             GameObject g = Instantiate(战场脚本.受死字体, transform);
 
-            g.GetComponent<RectTransform>().anchoredPosition = new Vector2(Random.Range(-伤害宽世, 伤害宽世), Random.Range(-伤害高世, 伤害高世));
+            g.GetComponent<RectTransform>().anchoredPosition = new Vector2(Random.Range(-半宽, 半宽), Random.Range(-半高, 半高));
 
             }
 
@@ -1331,13 +1331,13 @@ public class 小兵战斗 : MonoBehaviour
 
     {
 
-        GameObject w = Resources.Load(str, typeof(GameObject)) as GameObject;
+        GameObject 预制体 = Resources.Load(str, typeof(GameObject)) as GameObject;
 
-        GameObject 小龙女 = Instantiate(w, 战场脚本.transform);
+        GameObject 立绘对象 = Instantiate(预制体, 战场脚本.transform);
 
         yield return new WaitForSeconds(2.0f);
 
-        Destroy(小龙女);
+        Destroy(立绘对象);
 
     }
 
