@@ -42,14 +42,12 @@ public class 战场脚本 : MonoBehaviour
 
     public void 镜像之战()
     {
-        地图队伍 aa = new 地图队伍(9);
-        进入战场(aa);
+        进入战场(new 地图队伍(9));
     }
     public void 生成巨龙战场()
     {
         提示框.生成一条巨龙领主();
-        地图队伍 aa = new 地图队伍(7);
-        进入战场(aa);
+        进入战场(new 地图队伍(7));
     }
     /// <summary>
     /// The counters are zeroed before 刷新战场状态 places units, because placing each unit increments
@@ -114,8 +112,8 @@ public class 战场脚本 : MonoBehaviour
     /// </summary>
     public void 战胜中立单位(int n)
     {
-        string chihuo = "";
-        int NUm = 0;
+        string 奖励名称 = "";
+        int 奖励数量 = 0;
         int zs = 0;
         foreach (小兵 a in 地图敌人.队伍)
         {
@@ -123,8 +121,8 @@ public class 战场脚本 : MonoBehaviour
             {
                 if (n == 1)
                 {
-                    chihuo = "食物";
-                    NUm += a.奖励粮食 + 5;
+                    奖励名称 = "食物";
+                    奖励数量 += a.奖励粮食 + 5;
                     玩家.单例.食物 += a.奖励粮食 + 5;
                 }
                 else if(n == 7)
@@ -158,14 +156,14 @@ public class 战场脚本 : MonoBehaviour
                 }
                 else if (n == 9)
                 {
-                    chihuo = "金币";
-                    NUm += a.价格;
+                    奖励名称 = "金币";
+                    奖励数量 += a.价格;
                     玩家.单例.金币 += a.价格;
                 }
                 else
                 {
-                    chihuo = "恶魔之心";
-                    NUm += a.奖励恶魔之心 + 5;
+                    奖励名称 = "恶魔之心";
+                    奖励数量 += a.奖励恶魔之心 + 5;
                     玩家.单例.恶魔之心 += a.奖励恶魔之心 + 5;
                 }
             }
@@ -197,7 +195,7 @@ public class 战场脚本 : MonoBehaviour
         }
         游戏场景脚本.更新玩家财产(玩家.单例);
         提示框.提示("战斗胜利!");
-        提示框.提示(string.Format("获得{0}：{1}", chihuo, NUm, zs));
+        提示框.提示(string.Format("获得{0}：{1}", 奖励名称, 奖励数量));
         提示框.提示(string.Format("战损：{0}", zs));
 
         提示框.胜利弹框(地图敌人.势力);

@@ -35,7 +35,7 @@ public class 队伍页面 : MonoBehaviour
         {
             Destroy(队伍容器.GetChild(i).gameObject);
         }
-        string caorennima;
+        string 职业;
         GameObject tr1;
         int kg = 0;
         print(玩家.单例.队伍人数);
@@ -46,22 +46,22 @@ public class 队伍页面 : MonoBehaviour
             {
                 if (xb.兵种类型 == 1)
                 {
-                    caorennima = "弓箭手";
+                    职业 = "弓箭手";
                 }
                 else if (xb.兵种类型 == 2)
                 {
                     if (xb.魔法属性 >= 0 && xb.魔法属性 <= 9)
-                        caorennima = string.Format("{0}系法师", 魔法系[xb.魔法属性]);
+                        职业 = string.Format("{0}系法师", 魔法系[xb.魔法属性]);
                     else
-                        caorennima = "未知属性";
+                        职业 = "未知属性";
                 }
                 else if (xb.兵种类型 == 3)
                 {
-                    caorennima = "光系法师";
+                    职业 = "光系法师";
                 }
                 else
                 {
-                    caorennima = "近战";
+                    职业 = "近战";
                 }
                 GameObject tr2 = Instantiate(队伍兵种, tr1.transform);
                 tr2.AddComponent<点击队伍队员进入详情>();
@@ -73,7 +73,7 @@ public class 队伍页面 : MonoBehaviour
                 tr2.GetComponent<点击队伍队员进入详情>().队伍容器 = 队伍容器;
                 tr2.GetComponent<点击队伍队员进入详情>().高亮 = 高亮;
                 tr2.GetComponent<点击队伍队员进入详情>().默认 = 默认;
-                tr2.GetComponent<Text>().text = string.Format("{0}级\n{1}\n{2}", xb.等级, xb.名称, caorennima);
+                tr2.GetComponent<Text>().text = string.Format("{0}级\n{1}\n{2}", xb.等级, xb.名称, 职业);
                 int sh = xb.血量上限 - xb.血量;
                 for (int j = 0; j < sh; j++)
                 {
