@@ -28,7 +28,7 @@ public class 复活文字 : MonoBehaviour
             {
                 if (脚本.属于阵营 == 0)
                 {
-                    脚本.战场脚本.生成玩家小兵(this.transform.parent, int.Parse(this.transform.parent.name.ToString()), xb);
+                    脚本.战场脚本.生成玩家小兵(this.transform.parent, int.Parse(this.transform.parent.name), xb);
                 }
                 else
                 {

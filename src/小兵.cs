@@ -203,7 +203,7 @@ public class 小兵
                     if (xl == 2)
                     {
                         //法师还要选属性
-                        int smsx = UnityEngine.Random.Range(0, 8);
+                        int smsx = Random.Range(0, 8);
                         int[] sx = new int[] { 0, 1, 2, 3, 4, 5, 6, 9 };
                         魔法属性 = sx[smsx];
                         提示.提示(名称 + "升级，并选择成为一名" + name[xl] + 技能属性[魔法属性] + "！");
@@ -215,7 +215,7 @@ public class 小兵
                 }
                 else
                 {
-                    if (UnityEngine.Random.Range(0, 100) < 35)
+                    if (Random.Range(0, 100) < 35)
                     {
                         int zdl = 0;
 
@@ -244,7 +244,7 @@ public class 小兵
                             提示.提示(名称 + "升级，战斗力+" + zdl + "！");
                         }
                     }
-                    else if (UnityEngine.Random.Range(0, 100) < 30)
+                    else if (Random.Range(0, 100) < 30)
                     {
                         负重 += Mathf.CeilToInt(负重 / 10f);
 
@@ -262,19 +262,19 @@ public class 小兵
             }
             else if (兵种类型 == 1)
             {
-                if (UnityEngine.Random.Range(0, 100) < 25)
+                if (Random.Range(0, 100) < 25)
                 {
                     战斗力++;
 
                     提示.提示(名称 + "升级，战斗力+1！");
                 }
-                else if (UnityEngine.Random.Range(0, 100) < 25)
+                else if (Random.Range(0, 100) < 25)
                 {
                     负重 += Mathf.CeilToInt(负重 / 10f);
 
                     提示.提示(名称 + "升级，负重加10！");
                 }
-                else if (UnityEngine.Random.Range(0, 100) < 25 && 射击间隔 > 1f)
+                else if (Random.Range(0, 100) < 25 && 射击间隔 > 1f)
                 {
                     射击间隔 -= 0.1f;
 
@@ -290,14 +290,14 @@ public class 小兵
             }
             else
             {
-                if (UnityEngine.Random.Range(0, 100) < 35)
+                if (Random.Range(0, 100) < 35)
                 {
                     血量++;
                     血量上限++;
 
                     提示.提示(名称 + "升级，血量上限+1！");
                 }
-                else if (UnityEngine.Random.Range(0, 100) < 30)
+                else if (Random.Range(0, 100) < 30)
                 {
                     蓄魔速度 += 0.1f;
 

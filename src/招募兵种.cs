@@ -335,7 +335,7 @@ public class 招募兵种 : MonoBehaviour //兵营
     }
     public void 普通招募(float[] 概率数组, int[] 等级数组, List<小兵> list)
     {
-        float 随机数 = UnityEngine.Random.Range(0f,1f);
+        float 随机数 = Random.Range(0f,1f);
         float 开始数 = 0;
         int 数组长度 = 概率数组.Length;
         for (int n = 0; n < 数组长度; n++)
@@ -346,28 +346,28 @@ public class 招募兵种 : MonoBehaviour //兵营
                 switch (等级数组[n])
                 {
                     case 1:
-                        list.Add(数据.单例.王国单位1[UnityEngine.Random.Range(0, 数据.单例.王国单位1.Count)]);
+                        list.Add(数据.单例.王国单位1[Random.Range(0, 数据.单例.王国单位1.Count)]);
                         break;
                     case 2:
-                        list.Add(数据.单例.王国单位2[UnityEngine.Random.Range(0, 数据.单例.王国单位2.Count)]);
+                        list.Add(数据.单例.王国单位2[Random.Range(0, 数据.单例.王国单位2.Count)]);
                         break;
                     case 3:
-                        list.Add(数据.单例.王国单位3[UnityEngine.Random.Range(0, 数据.单例.王国单位3.Count)]);
+                        list.Add(数据.单例.王国单位3[Random.Range(0, 数据.单例.王国单位3.Count)]);
                         break;
                     case 4:
-                        list.Add(数据.单例.王国单位4[UnityEngine.Random.Range(0, 数据.单例.王国单位4.Count)]);
+                        list.Add(数据.单例.王国单位4[Random.Range(0, 数据.单例.王国单位4.Count)]);
                         break;
                     case 5:
-                        list.Add(数据.单例.王国单位5[UnityEngine.Random.Range(0, 数据.单例.王国单位5.Count)]);
+                        list.Add(数据.单例.王国单位5[Random.Range(0, 数据.单例.王国单位5.Count)]);
                         break;
                     case 6:
-                        list.Add(数据.单例.王国单位6[UnityEngine.Random.Range(0, 数据.单例.王国单位6.Count)]);
+                        list.Add(数据.单例.王国单位6[Random.Range(0, 数据.单例.王国单位6.Count)]);
                         break;
                     case 7:
-                        list.Add(数据.单例.王国单位7[UnityEngine.Random.Range(0, 数据.单例.王国单位7.Count)]);
+                        list.Add(数据.单例.王国单位7[Random.Range(0, 数据.单例.王国单位7.Count)]);
                         break;
                     case 8:
-                        list.Add(数据.单例.王国单位8[UnityEngine.Random.Range(0, 数据.单例.王国单位8.Count)]);
+                        list.Add(数据.单例.王国单位8[Random.Range(0, 数据.单例.王国单位8.Count)]);
                         break;
                     default:
                         break;

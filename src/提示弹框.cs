@@ -88,7 +88,7 @@ public class 提示弹框 : MonoBehaviour
             取消按钮文本.text = "传送";
             确定按钮文本.text = "确定";
             消耗金币文本.text = "看广告传送走";
-            确定按钮.interactable = 玩家.单例.食物 >= 玩家.单例.队伍人数 * 3 * 玩家.单例.外出天数 ? true : false;
+            确定按钮.interactable = 玩家.单例.食物 >= 玩家.单例.队伍人数 * 3 * 玩家.单例.外出天数;
             取消按钮.onClick.AddListener(delegate ()
             {
                 广告脚本.点击野外回城();
@@ -124,10 +124,10 @@ public class 提示弹框 : MonoBehaviour
     {
         if(玩家.单例.日期 >= 0)
         {
-            int 概率 = UnityEngine.Random.Range(0,100);
+            int 概率 = Random.Range(0,100);
             if(概率 < 100)
             {
-                玩家.单例.首页巨龙领主 = new 小兵(数据.单例.精英单位[UnityEngine.Random.Range(0, 数据.单例.精英单位.Count)]);
+                玩家.单例.首页巨龙领主 = new 小兵(数据.单例.精英单位[Random.Range(0, 数据.单例.精英单位.Count)]);
                 首页巨龙按钮.SetActive(true);
             }
             else
@@ -259,7 +259,7 @@ public class 提示弹框 : MonoBehaviour
     public void 失败弹框()
     {
         失败弹层.SetActive(true);
-        呼救按钮.interactable = 玩家.单例.金币 >= 10000 ? true : false;
+        呼救按钮.interactable = 玩家.单例.金币 >= 10000;
     }
     public void 删档()
     {
@@ -278,10 +278,10 @@ public class 提示弹框 : MonoBehaviour
         战场脚本.gameObject.SetActive(false);
         for (int n = 0; n < 减少人数; n++)
         {
-            int 死的人位置 = UnityEngine.Random.Range(0, 50);
+            int 死的人位置 = Random.Range(0, 50);
             while (玩家.单例.队伍[死的人位置] == null)
             {
-                死的人位置 = UnityEngine.Random.Range(0, 50);
+                死的人位置 = Random.Range(0, 50);
             }
             玩家.单例.队伍[死的人位置] = null;
         }
@@ -290,8 +290,7 @@ public class 提示弹框 : MonoBehaviour
     }
     public void 提示(string 提示文字)
     {
-        Transform 提示条1 = Instantiate(黑条, 提示条).transform.Find("Text");
-        提示条1.GetComponent<Text>().text = 提示文字;
+        Instantiate(黑条, 提示条).transform.Find("Text").GetComponent<Text>().text = 提示文字;
     }
     public void 大结局了()
     {

@@ -34,7 +34,7 @@ public class 魅惑文字 : MonoBehaviour
                         if (脚本.属于阵营 == 0)
                         {
                             脚本.战场脚本.敌人小兵数量--;
-                            脚本.战场脚本.生成玩家小兵(tr, int.Parse(tr.name.ToString()), xb);
+                            脚本.战场脚本.生成玩家小兵(tr, int.Parse(tr.name), xb);
                         }
                         else
                         {
