@@ -181,9 +181,9 @@ public class 小兵
         领主 = false;
     }
 
-    public void 升级(提示弹框 提示, int j = 100)
+    public void 升级(提示弹框 提示, int 获得经验 = 100)
     {
-        经验 += j;
+        经验 += 获得经验;
 
         if (经验 >= 升级所需经验)
         {

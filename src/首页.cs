@@ -209,7 +209,6 @@ public class 首页 : MonoBehaviour
             using FileStream file = File.Open(Path.Combine(Application.persistentDataPath, "WZEMC.txt"), FileMode.Open);
             存档数据 data = (存档数据)bf.Deserialize(file);
             玩家.单例.读档(data);
-            file.Close();
         }
     }
     public void 进行存档()
